@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.SceneManagement;
 
 public class LoadingHandler : MonoBehaviour {
 
@@ -16,11 +17,23 @@ public class LoadingHandler : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Only waits 0.05 s; nothing follows the wait.
+	/// Fades the layer by alphaDecreaseAmount every 0.05 s, then opens the level when one was
+	/// chosen, else the main menu.
 	/// </summary>
 	IEnumerator LoadIt()
 	{
-		yield return new WaitForSeconds (0.05f);
+		while (LoadingLayer.color.a > 0) {
+			yield return new WaitForSeconds (0.05f);
+			Color color = LoadingLayer.color;
+			color.a -= alphaDecreaseAmount;
+			LoadingLayer.color = color;
+		}
+		if (GameConstants.PlayLevel) {
+			GameConstants.PlayLevel = false;
+			SceneManager.LoadScene ("GamePlay");
+		} else {
+			SceneManager.LoadScene ("MainMenu");
+		}
 	}
 
 }

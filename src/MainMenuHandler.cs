@@ -30,6 +30,8 @@ public class MainMenuHandler : MonoBehaviour
 		PlayerPrefs.GetInt ("RateUs", 1);
 
 		SoundManager.instance.SetMainMenuMusic (true);
+		// A mute stored under "CloseSound" holds from one start to the next.
+		AudioListener.volume = PlayerPrefs.GetInt ("CloseSound", 0) == 1 ? 0 : 1;
 		// Find only sees active objects; if either is already inactive this throws.
 		GameObject.Find ("MoreApps").gameObject.SetActive (false);
 		GameObject.Find ("RateUs").gameObject.SetActive (false);
@@ -131,8 +133,6 @@ public class MainMenuHandler : MonoBehaviour
 			if (PlayerPrefs.GetInt ("CloseSound", 0) == 1) {
 				PlayerPrefs.SetInt ("CloseSound", 0);
 				Debug.Log ("打开声音");
-				// Volume is set only when toggled, so a stored mute is not reapplied here on
-				// startup.
 				AudioListener.volume = 1;
 
 			} else {

@@ -39,6 +39,6 @@ public static class Program {
 		if (bool.TryParse (word, out bool flag)) {
 			return flag;
 		}
-		return word;
+		return word.Trim ('"');
 	}
 }
