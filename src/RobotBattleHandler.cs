@@ -42,7 +42,6 @@ public class RobotBattleHandler : MonoBehaviour
 
     void SelectSpawnPositions()
 	{
-        positionMatched = true;
         // The int overload excludes the maximum: with 2 and 5 the wave has 2, 3 or 4 enemies.
         // newPositions and lastSpawnPosition need at least maximum minus one entries.
         numberOfEnemiesToSpawn = Random.Range(minimumEnemiesToSpawn, maximumEnemiesToSpawn);
@@ -52,6 +51,7 @@ public class RobotBattleHandler : MonoBehaviour
             // a spawn point.
             newPositions[i] = Random.Range(0, spawnPositions.Length);
 
+            positionMatched = true;
             while (positionMatched)
             {
                 for (int j = 0; j < lastEnemiesCount; j++)

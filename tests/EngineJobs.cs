@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityStandardAssets.Effects;
 using Xunit;
 
 public class SplashTests : Play {
@@ -16,24 +15,18 @@ public class SplashTests : Play {
 
 public class EffectsTests : Play {
 	[Fact]
-	public void SimpleRotateTurnsSpeedDegreesASecond ()
+	public void SimpleRotateTurnsSpeedDegreesASecondAndMultiplierScales ()
 	{
-		var rotate = new GameObject ("Rotor").AddComponent<SimpleRotate> ();
+		GameConstants.currentLevel = 1;
+		Load ("GamePlay");
+		Transform rotor = Find ("SimpleRotate").transform;
+		float before = rotor.rotation.eulerAngles.y;
 		Engine.Run (1);
-		Assert.Equal (50, rotate.transform.rotation.eulerAngles.y, 1);
-	}
-
-	[Fact]
-	public void ParticleSystemMultiplierScalesAndRestarts ()
-	{
-		var effect = new GameObject ("Effect");
-		var system = new GameObject ("Sparks").AddComponent<ParticleSystem> ();
-		system.transform.SetParent (effect.transform);
-		effect.AddComponent<ParticleSystemMultiplier> ().multiplier = 3;
-		Engine.Frame ();
-		Assert.Equal (3, system.startSize);
-		Assert.Equal (3, system.startSpeed);
-		Assert.Equal (2, system.startLifetime);
-		Assert.True (system.isPlaying);
+		Assert.Equal (50, rotor.rotation.eulerAngles.y - before, 1);
+		ParticleSystem smoke = Get<ParticleSystem> ("Smoke");
+		Assert.Equal (3, smoke.startSize);
+		Assert.Equal (3, smoke.startSpeed);
+		Assert.Equal (2, smoke.startLifetime);
+		Assert.True (smoke.isPlaying);
 	}
 }
