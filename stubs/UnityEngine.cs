@@ -39,10 +39,10 @@ namespace UnityEngine {
 		public Rect (float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 	}
 
-	public enum KeyCode { None, Escape, Space, Return }
+	public enum KeyCode { Escape }
 
 	public class Object {
-		public virtual string name { get; set; }
+		public string name { get; set; }
 
 		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object
 		{
@@ -134,7 +134,6 @@ namespace UnityEngine {
 
 	public class Component : Object {
 		public GameObject gameObject;
-		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public T GetComponent<T> () { return gameObject.GetComponent<T> (); }
 		public T[] GetComponentsInChildren<T> (bool includeInactive = false) { return gameObject.GetComponentsInChildren<T> (includeInactive); }
@@ -236,11 +235,9 @@ namespace UnityEngine {
 
 	public class Material : Object { }
 
-	public class Renderer : Component {
+	public class MeshRenderer : Component {
 		public bool enabled = true;
 	}
-
-	public class MeshRenderer : Renderer { }
 
 	public class Animation : Behaviour {
 		public bool isPlaying;
@@ -352,7 +349,6 @@ namespace UnityEngine {
 
 	public static class Random {
 		static System.Random generator = new System.Random ();
-		public static void InitState (int seed) { generator = new System.Random (seed); }
 		public static int Range (int min, int max) { return generator.Next (min, max); }
 		public static float Range (float min, float max) { return min + (float)generator.NextDouble () * (max - min); }
 	}
