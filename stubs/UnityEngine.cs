@@ -123,7 +123,7 @@ namespace UnityEngine {
 		public void SendMessage (string methodName, object value = null)
 		{
 			foreach (MonoBehaviour script in components.OfType<MonoBehaviour> ().ToList ()) {
-				MethodInfo method = script.GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				MethodInfo method = Engine.Method (script, methodName);
 				if (method == null)
 					continue;
 				ParameterInfo[] parameters = method.GetParameters ();
@@ -175,7 +175,7 @@ namespace UnityEngine {
 
 		public Coroutine StartCoroutine (string methodName)
 		{
-			return StartCoroutine ((IEnumerator)GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke (this, null));
+			return StartCoroutine ((IEnumerator)Engine.Method (this, methodName).Invoke (this, null));
 		}
 
 		public static void print (object message) { Debug.Log (message); }
@@ -451,7 +451,7 @@ namespace UnityEngine {
 			Console.WriteLine (line);
 		}
 
-		public static IEnumerable<T> Live<T> ()
+		public static List<T> Live<T> ()
 		{
 			return objects.Where (o => o.activeInHierarchy).SelectMany (o => o.components.OfType<T> ()).ToList ();
 		}
@@ -481,9 +481,15 @@ namespace UnityEngine {
 				Refresh (child.gameObject);
 		}
 
+		// A script's method by name, private or public.
+		internal static MethodInfo Method (MonoBehaviour script, string methodName)
+		{
+			return script.GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		}
+
 		static void Call (MonoBehaviour script, string methodName, params object[] args)
 		{
-			MethodInfo method = script.GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			MethodInfo method = Method (script, methodName);
 			if (method != null)
 				method.Invoke (script, args);
 		}
@@ -537,7 +543,7 @@ namespace UnityEngine {
 					body.velocity.y -= 9.81f * Time.deltaTime;
 				body.transform.position = body.transform.position + body.velocity * Time.deltaTime;
 			}
-			List<BoxCollider> boxes = Live<BoxCollider> ().ToList ();
+			List<BoxCollider> boxes = Live<BoxCollider> ();
 			foreach (BoxCollider trigger in boxes.Where (b => b.isTrigger))
 				foreach (BoxCollider other in boxes.Where (b => b != trigger)) {
 					if (!trigger.Overlaps (other))
