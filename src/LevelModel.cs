@@ -48,14 +48,15 @@ public class LevelModel : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Polls every 1.5 s and restarts itself unconditionally, so once the count is at or below zero
-	/// the complete dialog is requested again on every pass.
+	/// Polls every 1.5 s and restarts itself until the count is at or below zero, then requests
+	/// the complete dialog once.
 	/// </summary>
 	IEnumerator LevelCompleteLoop()
 	{
 		yield return new WaitForSeconds (1.5f);
 		if (enemiesCount <= 0) {
 			GpUiManager.instance.ShowLevelCompleteDialogue ();
+			yield break;
 		}
 		StartCoroutine (LevelCompleteLoop());
 

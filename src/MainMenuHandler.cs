@@ -40,9 +40,7 @@ public class MainMenuHandler : MonoBehaviour
 
 	void Update()
 	{
-		// GetKey is true every frame the key is held, so the bridge exit call repeats until the
-		// app closes.
-		if(Input.GetKey(KeyCode.Escape)){
+		if(Input.GetKeyDown(KeyCode.Escape)){
 			AndroidJavaObject jo = new AndroidJavaClass("org.roid.sharp.ILBridge");
 			jo.CallStatic("exit",new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity"));
 		}

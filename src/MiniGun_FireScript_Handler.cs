@@ -65,60 +65,57 @@ public class MiniGun_FireScript_Handler : MonoBehaviour {
 
 	void LateUpdate()
 	{
-		// Nothing changes state when the line hits nothing, so the previous firing state persists.
-		if (Physics.Linecast (startPosition.position, transform.GetChild (0).position, out hit))
+		// Compares against the literal "Enemy", not the enemyTag field. A line that hits nothing
+		// resets the gun like a line that hits something else.
+		if (Physics.Linecast (startPosition.position, transform.GetChild (0).position, out hit) && hit.transform.CompareTag ("Enemy"))
 		{
-			// Compares against the literal "Enemy", not the enemyTag field.
-			if (hit.transform.CompareTag ("Enemy"))
-			{
-				gun_object.GetComponent<Animation> ().Play ();
-				if (isTargetLocked) {
-					if (!cam.isShakeRunning) {
-						cam.shakeIntensity = 0.03f;
-						cam.DoShake();
-					}
-					greenCrossHair.SetActive (false);
-					redCrossHair.SetActive (true);
-					fireBarrel_Rotation ();
-					firing = true;
-					stopping = false;
-					// once stops extra shell coroutines being started each frame; it is cleared
-					// when the target is lost.
-					if (!once) {
-						once = true;
-						StartCoroutine ("spawnEmptyBullets");
-					}
-					var em = pst.emission;
-					em.enabled = true;
-					SoundManager.instance.SetMiniGunFiredSound (true);
-					miniGun_FrontSideRotator.transform.GetChild (0).GetComponent<MeshRenderer> ().enabled = true;
-					// Damage is reported every frame the enemy is in line, so damage per second
-					// depends on frame rate.
-					ApplyDamage (hit.transform.gameObject);
-				} else if (!onceAgain) {
-					onceAgain = true;
-					StartCoroutine (scanTarget ());
+			gun_object.GetComponent<Animation> ().Play ();
+			if (isTargetLocked) {
+				if (!cam.isShakeRunning) {
+					cam.shakeIntensity = 0.03f;
+					cam.DoShake();
 				}
-			}
-			else
-			{
-				greenCrossHair.SetActive (true);
-				redCrossHair.SetActive (false);
-				isTargetLocked = false;
-
-				scanner.SetActive (false);
-				targetLocked.SetActive (false);
-				onceAgain = false;
-				once = false;
-				firing = false;
-				stopping = true;
-				SoundManager.instance.SetMiniGunFiredSound (false);
-				miniGun_FrontSideRotator.transform.GetChild (0).GetComponent<MeshRenderer> ().enabled = false;
+				greenCrossHair.SetActive (false);
+				redCrossHair.SetActive (true);
+				fireBarrel_Rotation ();
+				firing = true;
+				stopping = false;
+				// once stops extra shell coroutines being started each frame; it is cleared
+				// when the target is lost.
+				if (!once) {
+					once = true;
+					StartCoroutine ("spawnEmptyBullets");
+				}
 				var em = pst.emission;
-				em.enabled = false;
-				gun_object.GetComponent<Animation> ().Stop ();
+				em.enabled = true;
+				SoundManager.instance.SetMiniGunFiredSound (true);
+				miniGun_FrontSideRotator.transform.GetChild (0).GetComponent<MeshRenderer> ().enabled = true;
+				// Damage is reported every frame the enemy is in line, so damage per second
+				// depends on frame rate.
+				ApplyDamage (hit.transform.gameObject);
+			} else if (!onceAgain) {
+				onceAgain = true;
+				StartCoroutine ("scanTarget");
 			}
+		}
+		else
+		{
+			greenCrossHair.SetActive (true);
+			redCrossHair.SetActive (false);
+			isTargetLocked = false;
 
+			StopCoroutine ("scanTarget");
+			scanner.SetActive (false);
+			targetLocked.SetActive (false);
+			onceAgain = false;
+			once = false;
+			firing = false;
+			stopping = true;
+			SoundManager.instance.SetMiniGunFiredSound (false);
+			miniGun_FrontSideRotator.transform.GetChild (0).GetComponent<MeshRenderer> ().enabled = false;
+			var em = pst.emission;
+			em.enabled = false;
+			gun_object.GetComponent<Animation> ().Stop ();
 		}
 		Debug.DrawLine (startPosition.position, transform.GetChild (0).position, Color.red);
 	}

@@ -175,7 +175,14 @@ namespace UnityEngine {
 
 		public Coroutine StartCoroutine (string methodName)
 		{
-			return StartCoroutine ((IEnumerator)Engine.Method (this, methodName).Invoke (this, null));
+			Coroutine coroutine = StartCoroutine ((IEnumerator)Engine.Method (this, methodName).Invoke (this, null));
+			coroutine.name = methodName;
+			return coroutine;
+		}
+
+		public void StopCoroutine (string methodName)
+		{
+			Engine.coroutines.RemoveAll (c => c.owner == this && c.name == methodName);
 		}
 
 		public static void print (object message) { Debug.Log (message); }
@@ -183,6 +190,7 @@ namespace UnityEngine {
 
 	public class Coroutine {
 		internal MonoBehaviour owner;
+		internal string name;
 		internal IEnumerator routine;
 		internal float until;
 		internal int frame;
@@ -382,7 +390,7 @@ namespace UnityEngine {
 	}
 
 	public static class Input {
-		public static bool GetKey (KeyCode key) { return Engine.keys.Contains (key); }
+		public static bool GetKeyDown (KeyCode key) { return Engine.keys.Contains (key); }
 	}
 
 	public class GUIStyleState {

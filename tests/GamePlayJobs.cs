@@ -130,6 +130,20 @@ public class GamePlayTests : Play {
 	}
 
 	[Fact]
+	public void MinigunStopsWhenAimedAtEmptySpace ()
+	{
+		StartLevel (F);
+		MiniGun_FireScript_Handler gun = Get<MiniGun_FireScript_Handler> ("MiniGun_FireScript_Handler");
+		Engine.Run (0.6f);
+		Assert.True (gun.firing);
+		Find ("Aim").transform.position = new Vector3 (20, 1, 20);
+		Engine.Frame ();
+		Assert.False (gun.firing);
+		Assert.False (Playing ("MiniGunFired"));
+		Assert.False (Get<ParticleSystem> ("Tracer").emission.enabled);
+	}
+
+	[Fact]
 	public void ShellsAreGoneAfterHalfASecond ()
 	{
 		StartLevel (F);
