@@ -71,8 +71,7 @@ public class GpUiManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Called again every 1.5 s while the count stays at zero; the unlock only ever raises the stored
-	/// value, and never above TotalLevels.
+	/// The unlock only ever raises the stored value, and never above TotalLevels.
 	/// </summary>
 	public void ShowLevelCompleteDialogue ()
 	{
