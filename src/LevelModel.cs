@@ -25,10 +25,10 @@ public class LevelModel : MonoBehaviour {
 	{
 		enemiesCount--;
 		GpUiManager.instance.criminalCountPunch.text = enemiesCount.ToString ();
-		StartCoroutine(DestroyEmeny(enemy));
+		StartCoroutine(DestroyEnemy(enemy));
 	}
 
-	IEnumerator DestroyEmeny(GameObject enemy)
+	IEnumerator DestroyEnemy(GameObject enemy)
 	{
 		// The enemy stays visible for 3 s after death before being deactivated, not destroyed.
 		yield return new WaitForSeconds (3f);

@@ -134,9 +134,9 @@ public class MiniGun_FireScript_Handler : MonoBehaviour {
 	}
 
 
-	public void fireButton_State(bool temp)
+	public void fireButton_State(bool isPressed)
 	{
-		if (temp) {
+		if (isPressed) {
 			gunStartFiring = true;
 
 		} else {

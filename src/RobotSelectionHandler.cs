@@ -71,7 +71,7 @@ public class RobotSelectionHandler : MonoBehaviour
 	/// <summary>
 	/// The index must be valid for robotSprites and every details array; fillAmount uses 0 to 1.
 	/// </summary>
-	void ShowDetailsofGun(int index)
+	void ShowDetailsOfRobot(int index)
 	{
         robotSprites[index].SetActive(true);
         stamina.fillAmount = staminaDetails[index];
@@ -213,7 +213,7 @@ public class RobotSelectionHandler : MonoBehaviour
 		}
 
         HideAllRobots();
-        ShowDetailsofGun(currentRobot);
+        ShowDetailsOfRobot(currentRobot);
         SwitchButtons(currentRobot);
         ManageArrowButtons();
     }
@@ -329,7 +329,7 @@ public class RobotSelectionHandler : MonoBehaviour
             okButton.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
             HideAllRobots();
             SetTotalCoins();
-            ShowDetailsofGun(currentRobot);
+            ShowDetailsOfRobot(currentRobot);
             SwitchButtons(currentRobot);
             HideUnlockAllButton();
             ManageArrowButtons();
@@ -342,7 +342,7 @@ public class RobotSelectionHandler : MonoBehaviour
         currentRobot = 0;
         HideAllRobots();
         SetTotalCoins();
-        ShowDetailsofGun(currentRobot);
+        ShowDetailsOfRobot(currentRobot);
         SwitchButtons(currentRobot);
 
         // The flag is saved before the tutorial runs, so the tutorial shows at most once.
