@@ -43,7 +43,6 @@ public class MiniGun_FireScript_Handler : MonoBehaviour {
 	void Start()
 	{
 		pst = bulletTracer.GetComponent<ParticleSystem>();
-		var em = pst.emission;
 	}
 
 	/// <summary>

@@ -368,7 +368,7 @@ public class RobotSelectionHandler : MonoBehaviour
         // Swaps three exact English dialogue strings for Chinese ones; any change to the English
         // text stops the match. Inactive children are searched too. A Text is visited once per
         // ancestor, and repeating is harmless because the translated text no longer matches.
-        foreach (GameObject sceneObject in FindObjectsOfType(typeof(GameObject)) as GameObject[])
+        foreach (GameObject sceneObject in FindObjectsOfType(typeof(GameObject)))
         {
             Debug.Log("gameObject name ------------" + sceneObject.gameObject.name);
             foreach (Text autoText in sceneObject.GetComponentsInChildren<Text>(true))
